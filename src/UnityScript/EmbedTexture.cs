@@ -1,0 +1,41 @@
+using System.Runtime.CompilerServices;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using Boo.Lang;
+
+[Serializable]
+public class EmbedTexture : MonoBehaviour
+{
+    public FitTextureToScreen FitTextureController;
+    public ScrollTextureController ScrollController;
+    public string imageURL;
+    public Texture blankimage;
+    public WWW webImage;
+    public virtual void Start()
+    {
+        FitTextureController = ((FitTextureToScreen)FitTextureController.GetComponent("FitTextureToScreen"));
+    }
+
+    public virtual IEnumerator LoadImage(string url)
+    {
+        MonoBehaviour.print(RuntimeServices.op_Addition("heard load ", url));
+        imageURL = url;
+        webImage = new WWW(imageURL);
+        yield return webImage;
+        if (string.IsNullOrEmpty(webImage.error))
+        {
+            MonoBehaviour.print("found content");
+            this.gameObject.renderer.material.mainTexture = webImage.texture;
+            yield return new WaitForSeconds(0.1f);
+            ScrollController.ResetToTop();
+        }
+        else 
+        {
+            MonoBehaviour.print("no content");
+            this.gameObject.renderer.material.mainTexture = blankimage;
+        }
+    }
+}
