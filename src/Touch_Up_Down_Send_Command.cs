@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class Touch_Up_Down_Send_Command : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class adjust_object_scale_to_screen_size : MonoBehaviour
