@@ -1,0 +1,6 @@
+using System;
+
+string line;
+Scene.Build(args);
+while ((line = Console.ReadLine()) != null)
+	Scene.Do(line);
