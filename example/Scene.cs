@@ -15,6 +15,8 @@ public static class Scene
 	public static void Build(string[] urls)
 	{
 		Engine.Clear();
+		Screen.width = 1024;
+		Screen.height = 768;
 		Controller = new GameObject("Layout_Vis_Controller").AddComponent<Layout_Vis_Controller>();
 		Controller.URL_addresses = Enumerable.Range(0, 3).Select(i => i < urls.Length ? urls[i] : "").ToArray();
 		Controller.URL_address_icon_box = new GameObject("URL_address_icon_box");
