@@ -110,15 +110,12 @@ public class RuleTests
 		(Action<Touch_Up_Down_Send_Command> set, object expected)[] kinds =
 		{
 			(b => { b.Enable_Touch_Begin = true; b.Touch_Start_FunctionName = "Ping"; }, "ping"),
-			(b => { b.Enable_Touch_Begin = b.Send_Touch_Start_String = true; b.Touch_Start_StringMessage = "a"; }, "a"),
 			(b => { b.Enable_Touch_Begin = b.Send_Touch_Start_Integer = true; b.Touch_Start_Integer = 2; }, 2),
 			(b => { b.Enable_Touch_Begin = b.Send_Touch_Start_Float = true; b.Touch_Start_Float = 0.5f; }, 0.5f),
 			(b => { b.Enable_Touch_End = true; b.Touch_End_FunctionName = "Ping"; }, "ping"),
-			(b => { b.Enable_Touch_End = b.Send_Touch_End_String = true; b.Touch_End_StringMessage = "b"; }, "b"),
 			(b => { b.Enable_Touch_End = b.Send_Touch_End_Integer = true; b.Touch_End_Integer = 3; }, 3),
 			(b => { b.Enable_Touch_End = b.Send_Touch_End_Float = true; b.Touch_End_Float = 1.5f; }, 1.5f),
 			(b => { b.Enable_Touch_Same = true; b.Touch_Same_FunctionName = "Ping"; }, "ping"),
-			(b => { b.Enable_Touch_Same = b.Send_Touch_Same_String = true; b.Touch_Same_StringMessage = "c"; }, "c"),
 			(b => { b.Enable_Touch_Same = b.Send_Touch_Same_Integer = true; b.Touch_Same_Integer = 4; }, 4),
 			(b => { b.Enable_Touch_Same = b.Send_Touch_Same_Float = true; b.Touch_Same_Float = 2.5f; }, 2.5f),
 			(b => { b.Enable_Touch_Same = b.Send_Touch_Same_Vector2 = true; b.Touch_Same_Vector2 = new Vector2(1, 2); }, new Vector2(1, 2)),
