@@ -38,9 +38,16 @@ public class Orbit_Camera_Controller : MonoBehaviour
 			// keep a within a certain range (Clamping Damping)
 			
 			float z = Mathf.Clamp (this.OrbitCentre.localEulerAngles.z, -0, 0);
+			float x = 0;
+			if (!(this.OrbitCentre.localEulerAngles.x >= 180)) {
+				x = x + 360;
+			}
+			x = x + this.OrbitCentre.localEulerAngles.x;
+			x = Mathf.Clamp (x, 320, 400);
 			
 			Vector3 temp = this.OrbitCentre.localEulerAngles;
 			temp.z = z;
+			temp.x = x;
 			this.OrbitCentre.localEulerAngles = temp;
 		}
 		

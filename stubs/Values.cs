@@ -26,6 +26,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+		public static float Max(float a, float b) => a > b ? a : b;
+		public static float Min(float a, float b) => a < b ? a : b;
 	}
 
 	public static class Screen

@@ -131,6 +131,8 @@ public class JobTests
 		Assert.True(Scene.AutoSpin.ManualOverride);
 		Run("frames 1");
 		Assert.False(orbit.ManualOverride);
+		Run("touch 200 160 began", "frames 40");
+		Assert.Equal(40, orbit.OrbitCentre.localEulerAngles.x, 3);
 	}
 
 	[Fact]
@@ -170,6 +172,11 @@ public class JobTests
 		Assert.Equal(z - 0.016f, camera.localPosition.z, 4);
 		Run("touch 600 400 moved 10 0 400 400 moved -10 0");
 		Assert.Equal(z - 0.016f + 0.4f, camera.localPosition.z, 4);
+		Scene.Zoom.ZoomSpeed = 1.25f;
+		Touch(300, 700);
+		Run("frames 60");
+		Assert.False(Scene.Zoom.autoZooming);
+		Assert.Equal(-8, camera.localPosition.z, 4);
 	}
 
 	[Fact]

@@ -38,12 +38,14 @@ public class Camera_Zoom : MonoBehaviour
             {
                 Vector3 position = this.gameObject.transform.localPosition;
                 position.z -= Time.deltaTime * ZoomSpeed * 2;
+                position.z = Mathf.Max(position.z, -targetZoom[ZoomMode]);
                 this.gameObject.transform.localPosition = position;
             }
             if (!(-this.gameObject.transform.localPosition.z <= targetZoom[ZoomMode] + 0.01f))
             {
                 Vector3 position = this.gameObject.transform.localPosition;
                 position.z += Time.deltaTime * ZoomSpeed * 2;
+                position.z = Mathf.Min(position.z, -targetZoom[ZoomMode]);
                 this.gameObject.transform.localPosition = position;
             }
             else if (!(-this.gameObject.transform.localPosition.z <= targetZoom[ZoomMode] - 0.01f))
