@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 
 [Serializable]
 public class EmbedTexture : MonoBehaviour
@@ -21,7 +19,7 @@ public class EmbedTexture : MonoBehaviour
 
     public virtual IEnumerator LoadImage(string url)
     {
-        MonoBehaviour.print(RuntimeServices.op_Addition("heard load ", url));
+        MonoBehaviour.print("heard load " + url);
         imageURL = url;
         webImage = new WWW(imageURL);
         yield return webImage;
