@@ -31,7 +31,7 @@ public class AnimationController : MonoBehaviour
 
     public virtual void IpadImacAnimation()
     {
-        MonoBehaviour.print("heard IpadImacAnimation");
+        print("heard IpadImacAnimation");
         padMacAnimation.animation.Play("ipad_imac");
         standAnimation.animation.Play("imac_stand");
         padButtonAnimation.animation.Play("ipad_button_hide");

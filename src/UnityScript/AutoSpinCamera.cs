@@ -24,7 +24,7 @@ public class AutoSpinCamera : MonoBehaviour
 
     public void ToggleSpin()
     {
-        MonoBehaviour.print("ToggleSpin");
+        print("ToggleSpin");
         if (Resting == Vector3.zero)
         {
             Resting = Spin;
@@ -39,44 +39,44 @@ public class AutoSpinCamera : MonoBehaviour
 
     public void RotateLeft()
     {
-        MonoBehaviour.print("RotateLeft");
+        print("RotateLeft");
         Rotation = new Vector3(0f, -1f, 0f);
     }
 
     public void RotateRight()
     {
-        MonoBehaviour.print("RotateRight");
+        print("RotateRight");
         Rotation = new Vector3(0f, 1f, 0f);
     }
 
     public void RotateUp()
     {
-        MonoBehaviour.print("RotateUp");
+        print("RotateUp");
         Rotation = new Vector3(1f, 0f, 0f);
     }
 
     public void RotateDown()
     {
-        MonoBehaviour.print("RotateDown");
+        print("RotateDown");
         Rotation = new Vector3(-1f, 0f, 0f);
     }
 
     public void Release()
     {
-        MonoBehaviour.print("Release");
+        print("Release");
         Rotation = Resting;
     }
 
     public void StopSpinning()
     {
-        MonoBehaviour.print("StopSpinning");
+        print("StopSpinning");
         Resting = Vector3.zero;
         Rotation = Resting;
     }
 
     public void SpinCamera()
     {
-        MonoBehaviour.print("SpinCamera");
+        print("SpinCamera");
         Resting = Spin;
         Rotation = Resting;
     }

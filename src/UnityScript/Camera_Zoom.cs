@@ -89,7 +89,7 @@ public class Camera_Zoom : MonoBehaviour
             position = this.gameObject.transform.localPosition;
             position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
             this.gameObject.transform.localPosition = position;
-            MonoBehaviour.print(this.gameObject.transform.localPosition.z);
+            print(this.gameObject.transform.localPosition.z);
         }
     }
 
@@ -103,7 +103,7 @@ public class Camera_Zoom : MonoBehaviour
             position = this.gameObject.transform.localPosition;
             position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
             this.gameObject.transform.localPosition = position;
-            MonoBehaviour.print(this.gameObject.transform.localPosition.z);
+            print(this.gameObject.transform.localPosition.z);
         }
     }
 

@@ -17,20 +17,20 @@ public class EmbedTexture : MonoBehaviour
 
     public virtual IEnumerator LoadImage(string url)
     {
-        MonoBehaviour.print("heard load " + url);
+        print("heard load " + url);
         imageURL = url;
         webImage = new WWW(imageURL);
         yield return webImage;
         if (string.IsNullOrEmpty(webImage.error))
         {
-            MonoBehaviour.print("found content");
+            print("found content");
             this.gameObject.renderer.material.mainTexture = webImage.texture;
             yield return new WaitForSeconds(0.1f);
             ScrollController.ResetToTop();
         }
         else 
         {
-            MonoBehaviour.print("no content");
+            print("no content");
             this.gameObject.renderer.material.mainTexture = blankimage;
         }
     }
