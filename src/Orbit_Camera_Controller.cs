@@ -4,7 +4,7 @@ using UnityEngine;
 public class Orbit_Camera_Controller : MonoBehaviour
 {
 	// Declares
-	public float RotateSpeedMultiplier = (float)45;
+	public float RotateSpeedMultiplier = 45;
 	public Transform OrbitCentre;
 	private float moveFactor = 0.05f;
 	
@@ -33,7 +33,7 @@ public class Orbit_Camera_Controller : MonoBehaviour
 		}	
 		if (!(this.ManualOverride))
 		{
-			this.OrbitCentre.Rotate(this.Rotation * Time.deltaTime * this.RotateSpeedMultiplier * (float)2);
+			this.OrbitCentre.Rotate(this.Rotation * Time.deltaTime * this.RotateSpeedMultiplier * 2);
 
 			// keep a within a certain range (Clamping Damping)
 			
@@ -99,17 +99,17 @@ public class Orbit_Camera_Controller : MonoBehaviour
 		
 	public virtual void  RotateLeft(){
 		print("RotateLeft");
-		this.Rotation = new Vector3((float)0, (float)- 1, (float)0);
+		this.Rotation = new Vector3(0, -1, 0);
 	}
 	
 	public virtual void  RotateRight(){
 		print("RotateRight");
-		this.Rotation = new Vector3((float)0, (float)1, (float)0);
+		this.Rotation = new Vector3(0, 1, 0);
 	}
 	
 	public virtual void  RotateUp(){
 		print("RotateUp");
-		this.Rotation = new Vector3((float)1, (float)0, (float)0);
+		this.Rotation = new Vector3(1, 0, 0);
 		float x = 0;
 		if (!(this.OrbitCentre.localEulerAngles.x >= 180)) {
 			x = x + 360;
@@ -123,7 +123,7 @@ public class Orbit_Camera_Controller : MonoBehaviour
 	
 	public virtual void  RotateDown(){
 		print("RotateDown");
-		this.Rotation = new Vector3((float)- 1, (float)0, (float)0);
+		this.Rotation = new Vector3(-1, 0, 0);
 		float x = 0;
 		if (!(this.OrbitCentre.localEulerAngles.x >= 180)) {
 			x = x + 360;

@@ -49,10 +49,10 @@ public class ScrollTextureController : MonoBehaviour
 		{		
 			if (!(y_offset > y_offset_max)) {
 				y_offset += (Time.deltaTime * scrollSpeed);
-				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 ((float)0, y_offset));
+				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, y_offset));
 			}else{
 				if (!(y_offset <= y_offset_max)) {
-					this.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, y_offset_max));
+					this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, y_offset_max));
 				}
 			}
 		}
@@ -64,10 +64,10 @@ public class ScrollTextureController : MonoBehaviour
 		{		
 			if (!(x_offset > x_offset_max)) {
 				x_offset += (Time.deltaTime * scrollSpeed);
-				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (x_offset,(float)0));
+				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (x_offset,0));
 			}else{
 				if (!(x_offset <= x_offset_max)) {
-					this.renderer.material.SetTextureOffset("_MainTex", new Vector2(x_offset_max, (float)0));
+					this.renderer.material.SetTextureOffset("_MainTex", new Vector2(x_offset_max, 0));
 				}
 			}				
 		}		
@@ -79,20 +79,20 @@ public class ScrollTextureController : MonoBehaviour
 		{	
 			if (!(y_offset < 0)) {
 				y_offset = y_offset - (Time.deltaTime * scrollSpeed);
-				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 ((float)0, y_offset));
+				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, y_offset));
 			}else{
 				if (!(y_offset >= 0)){
-					this.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+					this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 				}
 			}
 		}else if (!(TextureAspectRatio <= ScreenAspectRatio))
 		{
 			if (!(x_offset < 0)) {
 				x_offset = x_offset - (Time.deltaTime * scrollSpeed);
-				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (x_offset, (float)0));
+				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (x_offset, 0));
 			}
 			if (!(x_offset >= 0)) {
-				this.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+				this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 			}
 		}
 	}
@@ -103,10 +103,10 @@ public class ScrollTextureController : MonoBehaviour
 		{	
 			if (!(x_offset < 0)) {
 				x_offset = x_offset - (Time.deltaTime * scrollSpeed);
-				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (x_offset, (float)0));
+				this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (x_offset, 0));
 			}
 			if (!(x_offset >= 0)) {
-				this.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+				this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 			}
 		}
 	}
@@ -116,11 +116,11 @@ public class ScrollTextureController : MonoBehaviour
 		if (!(TextureAspectRatio > ScreenAspectRatio))
 		{
 			y_offset = y_offset_max;
-			this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 ((float)0, y_offset_max));
+			this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, y_offset_max));
 		}else if (!(TextureAspectRatio <= ScreenAspectRatio))
 		{
 			x_offset = 0;
-			this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 ((float)0, (float)0));
+			this.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (0, 0));
 		}
 	}
 }

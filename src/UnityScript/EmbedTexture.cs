@@ -12,7 +12,7 @@ public class EmbedTexture : MonoBehaviour
     public WWW webImage;
     public virtual void Start()
     {
-        FitTextureController = ((FitTextureToScreen)FitTextureController.GetComponent("FitTextureToScreen"));
+        FitTextureController = (FitTextureToScreen)FitTextureController.GetComponent("FitTextureToScreen");
     }
 
     public virtual IEnumerator LoadImage(string url)
