@@ -57,8 +57,6 @@ public class Camera_Zoom : MonoBehaviour
             {
                 Vector3 position = this.gameObject.transform.localPosition;
                 position.z -= Time.deltaTime * ZoomSpeed * 2;
-                this.gameObject.transform.localPosition = position;
-                position = this.gameObject.transform.localPosition;
                 position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
                 this.gameObject.transform.localPosition = position;
             }
@@ -66,8 +64,6 @@ public class Camera_Zoom : MonoBehaviour
             {
                 Vector3 position = this.gameObject.transform.localPosition;
                 position.z += Time.deltaTime * ZoomSpeed * 2;
-                this.gameObject.transform.localPosition = position;
-                position = this.gameObject.transform.localPosition;
                 position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
                 this.gameObject.transform.localPosition = position;
             }
@@ -85,8 +81,6 @@ public class Camera_Zoom : MonoBehaviour
         {
             Vector3 position = this.gameObject.transform.localPosition;
             position.z += Time.deltaTime * ZoomSpeed * 2;
-            this.gameObject.transform.localPosition = position;
-            position = this.gameObject.transform.localPosition;
             position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
             this.gameObject.transform.localPosition = position;
             print(this.gameObject.transform.localPosition.z);
@@ -99,8 +93,6 @@ public class Camera_Zoom : MonoBehaviour
         {
             Vector3 position = this.gameObject.transform.localPosition;
             position.z -= Time.deltaTime * ZoomSpeed * 2;
-            this.gameObject.transform.localPosition = position;
-            position = this.gameObject.transform.localPosition;
             position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
             this.gameObject.transform.localPosition = position;
             print(this.gameObject.transform.localPosition.z);
@@ -118,8 +110,6 @@ public class Camera_Zoom : MonoBehaviour
             float moveDistance = moveFactor * (previousTouchDistance.magnitude - touchDistance.magnitude);
             Vector3 position = this.gameObject.transform.localPosition;
             position.z -= moveDistance * ZoomSpeed * 1;
-            this.gameObject.transform.localPosition = position;
-            position = this.gameObject.transform.localPosition;
             position.z = Mathf.Clamp(position.z, -maxZoom[ZoomMode], -minZoom[ZoomMode]);
             this.gameObject.transform.localPosition = position;
         }
