@@ -37,7 +37,7 @@ public class Orbit_Camera_Controller : MonoBehaviour
 
 			// keep a within a certain range (Clamping Damping)
 			
-			float z = Mathf.Clamp (this.OrbitCentre.localEulerAngles.z, -0, 0);
+			float z = Mathf.Clamp (this.OrbitCentre.localEulerAngles.z, 0, 0);
 			float x = 0;
 			if (!(this.OrbitCentre.localEulerAngles.x >= 180)) {
 				x = x + 360;
@@ -62,7 +62,7 @@ public class Orbit_Camera_Controller : MonoBehaviour
 					OrbitCentre.Rotate (new Vector3(-Input.GetTouch (0).deltaPosition.y, Input.GetTouch (0).deltaPosition.x, 0) * Time.deltaTime * this.RotateSpeedMultiplier * 1);
 					
 					// keep a within a certain range (Clamping Damping)
-					float z = Mathf.Clamp (this.OrbitCentre.localEulerAngles.z, -0, 0);
+					float z = Mathf.Clamp (this.OrbitCentre.localEulerAngles.z, 0, 0);
 					Vector3 temp = this.OrbitCentre.localEulerAngles;
 					temp.z = z;
 					this.OrbitCentre.localEulerAngles = temp;
